@@ -59,7 +59,17 @@ namespace EvviVel.Assistance
 
         public static FieldsGARDELIA ValueCreateStrong(string VarValue, string Source_id, string VField, ushort Lib, string Id, string Action = "add", int Mode = 0)
         {
-            return new FieldsGARDELIA();
+            return new FieldsGARDELIA
+            {
+                Action = Action,
+                Mode = Mode,
+                Model = "Value",
+                Value1 = VarValue.Replace(',', '.'),
+                SourceId = Source_id,
+                Field = VField,
+                Lib = Lib,
+                MasterId = Id
+            };
         }
         public static FieldsGARDELIA DoubleCreateStrong(string VValue, string VType, string Source_id, string VField, ushort Lib, string Id, string Lib1, string Id1, string Action = "add", int Mode = 3)
         {

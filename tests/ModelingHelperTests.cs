@@ -35,6 +35,9 @@ namespace EvviVel.Tests
         [Fact]
         public void BuildsValueRecords()
         {
+            var value = ModelingHelper.ValueCreateStrong("12,5", "src-7", "weight", 3, "42");
+            Assert.Equal(("add", 0, "Value", "12.5", "src-7", "weight", (ushort)3, "42"),
+                (value.Action, value.Mode, value.Model, value.Value1, value.SourceId, value.Field, value.Lib, value.MasterId));
             var number = ModelingHelper.DoubleCreateStrong("1,5", "kg", "src-1", "weight", 3, "42", "4", "9");
             Assert.Equal(("Value", 3, "1.5", "4", "9", "kg", "weight", "42"),
                 (number.Model, number.Mode, number.Value1, number.Lib1, number.Id1, number.Type, number.Field, number.MasterId));
