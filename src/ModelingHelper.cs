@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using EvviVel.Models.Api.Requests.Shared;
 
@@ -286,7 +287,14 @@ namespace EvviVel.Assistance
                 LibA = inputField.Lib.ToString(),
                 LibB = LibB.ToString()
             };
-            fields.IdA = inputField.Id.ToString();
+            if (inputField.Id == 0)
+            {
+                fields.CsvIdA = inputField.CsvId;
+            }
+            else
+            {
+                fields.IdA = inputField.Id.ToString();
+            }
 
             // With no Id, one counter value goes to the link's CsvId. With no IdB, the next value
             // goes to CsvIdB, so up to two values are used in this order.
@@ -387,16 +395,22 @@ namespace EvviVel.Assistance
             return newfield;
         }
         /// <summary>
-        /// Link from inputField by CsvIdA only, even when the record has a non-zero Id. The counter
-        /// is passed by value and the next value returned as IDcountOut = IDcountIn + 1. No Mode is
-        /// set.
+        /// Link from inputField by IdA, or by CsvIdA when its Id is 0. The counter is passed by value
+        /// and the next value returned as IDcountOut = IDcountIn + 1. No Mode is set.
         /// </summary>
         public static FieldsGARDELIA CrChildBelStrong(FieldsGARDELIA inputField, string LibB, string IdB, ushort Lib, Int32 IDcountIn, out Int32 IDcountOut, string Level, bool ParentLink = false)
         {
             FieldsGARDELIA fields = new FieldsGARDELIA();
             fields.Action = "add";
             fields.Model = "bel";
-            fields.CsvIdA = inputField.CsvId;
+            if (inputField.Id == 0)
+            {
+                fields.CsvIdA = inputField.CsvId;
+            }
+            else
+            {
+                fields.IdA = inputField.Id.ToString();
+            }
             fields.Lib = Lib;
             fields.IdB = IdB;
             fields.LibB = LibB;
@@ -428,8 +442,8 @@ namespace EvviVel.Assistance
 
 
         /// <summary>
-        /// Always uses inputField.Id, so a record with Id 0 gets MasterId "0". Csv_id is returned
-        /// unchanged.
+        /// Attached to inputField by MasterId, or by CsvMasterId when its Id is 0. Csv_id is
+        /// returned unchanged.
         /// </summary>
         public static FieldsGARDELIA CrChildValue(FieldsGARDELIA inputField, string VValue, string VType, ushort Vlib, string Lib1, string Id1, string Text, Int32 Csv_id, out Int32 Csv_id_out, string VField = null)
         {
@@ -445,7 +459,14 @@ namespace EvviVel.Assistance
                 Id1 = Id1,
                 Field = VField
             };
-            newfield.MasterId = inputField.Id.ToString();
+            if (inputField.Id == 0)
+            {
+                newfield.CsvMasterId = inputField.CsvId;
+            }
+            else
+            {
+                newfield.MasterId = inputField.Id.ToString();
+            }
             Csv_id_out = Csv_id;
             return newfield;
         }
@@ -477,7 +498,14 @@ namespace EvviVel.Assistance
                 Id2 = Id2, 
                 Field = VField,
             };
-            newfield.MasterId = inputField.Id.ToString();
+            if (inputField.Id == 0)
+            {
+                newfield.CsvMasterId = inputField.CsvId;
+            }
+            else
+            {
+                newfield.MasterId = inputField.Id.ToString();
+            }
             return newfield;
         }
 
@@ -504,7 +532,14 @@ namespace EvviVel.Assistance
                 Id2 = Id2,
                 Field = VField,
             };
-            newfield.MasterId = inputField.Id.ToString();
+            if (inputField.Id == 0)
+            {
+                newfield.CsvMasterId = inputField.CsvId;
+            }
+            else
+            {
+                newfield.MasterId = inputField.Id.ToString();
+            }
             return newfield;
         }
 
@@ -537,7 +572,8 @@ namespace EvviVel.Assistance
 
 
         /// <summary>
-        /// Only MasterId is set, so a record with Id 0 gets "0". Csv_id is returned unchanged.
+        /// Attached by MasterId, or by CsvMasterId when inputField's Id is 0. Csv_id is returned
+        /// unchanged.
         /// </summary>
         public static FieldsGARDELIA CrChildDate(FieldsGARDELIA inputField, string DateValue, Int32 Csv_id, out Int32 Csv_id_out, string DField)
         {
@@ -548,7 +584,14 @@ namespace EvviVel.Assistance
             newfield.Value = DateValue;
             newfield.Lib = inputField.Lib;
             newfield.Field = DField;
-            newfield.MasterId = inputField.Id.ToString();
+            if (inputField.Id == 0)
+            {
+                newfield.CsvMasterId = inputField.CsvId;
+            }
+            else
+            {
+                newfield.MasterId = inputField.Id.ToString();
+            }
             Csv_id_out = Csv_id;
             return newfield;
         }
@@ -561,7 +604,14 @@ namespace EvviVel.Assistance
             newfield.Value = DateValue;
             newfield.Lib = inputField.Lib;
             newfield.Field = DField;
-            newfield.MasterId = inputField.Id.ToString();
+            if (inputField.Id == 0)
+            {
+                newfield.CsvMasterId = inputField.CsvId;
+            }
+            else
+            {
+                newfield.MasterId = inputField.Id.ToString();
+            }
             return newfield;
         }
 
@@ -571,9 +621,7 @@ namespace EvviVel.Assistance
             newfield.Action = "add";
             newfield.Mode = 3;
             newfield.Model = "date";
-            // Formatted with the current culture's calendar and digits, since no culture is
-            // passed.
-            newfield.Value = DateValue.ToString("yyyy-MM-dd HH:mm:ss");
+            newfield.Value = DateValue.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
             newfield.Lib = inputField.Lib;
             newfield.Field = DField;
             if (inputField.Id == 0)
@@ -590,7 +638,7 @@ namespace EvviVel.Assistance
 
 
         /// <summary>
-        /// Only MasterId is set, so a record with Id 0 gets MasterId "0".
+        /// Attached by MasterId, or by CsvMasterId when inputField's Id is 0.
         /// </summary>
         public static FieldsGARDELIA CrChildDescription(FieldsGARDELIA inputField, string StringV, string VField)
         {
@@ -601,7 +649,14 @@ namespace EvviVel.Assistance
             newfield.Model = "descriptions";
             newfield.Text = StringV;
             newfield.Field = VField;
-            newfield.MasterId = inputField.Id.ToString();
+            if (inputField.Id == 0)
+            {
+                newfield.CsvMasterId = inputField.CsvId;
+            }
+            else
+            {
+                newfield.MasterId = inputField.Id.ToString();
+            }
             return newfield;
         }
         public class Field

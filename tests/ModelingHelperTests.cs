@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using EvviVel.Assistance;
 using EvviVel.Models.Api.Requests.Shared;
 using Xunit;
@@ -58,7 +59,10 @@ namespace EvviVel.Tests
             Assert.Equal(("date", "2024-01-02", "2000345", 11), (withCounter.Model, withCounter.Value, withCounter.MasterId, csvOut));
             var plain = ModelingHelper.CrChildDate(Existing, "2024-01-02", "born");
             Assert.Equal(("born", "2000345"), (plain.Field, plain.MasterId));
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("th-TH");
             var fromDate = ModelingHelper.CrChildDate(New, new DateTime(2024, 1, 2, 3, 4, 5), "born");
+            CultureInfo.CurrentCulture = culture;
             Assert.Equal(("2024-01-02 03:04:05", "7", null), (fromDate.Value, fromDate.CsvMasterId, fromDate.MasterId));
         }
 
@@ -92,7 +96,7 @@ namespace EvviVel.Tests
             var child = ModelingHelper.CrChildBelStrong(New, concept, 5, out int countOut);
             Assert.Equal(("7", "2", "9", (ushort)6, "1", "5", 6), (child.CsvIdA, child.LibB, child.IdB, child.Lib, child.Level, child.CsvId, countOut));
             var parentLink = ModelingHelper.CrChildBelStrong(Existing, "2", "9", 6, 6, out countOut, "1", true);
-            Assert.Equal(("2000345", 7), (parentLink.ParentId, countOut));
+            Assert.Equal(("2000345", "2000345", null, 7), (parentLink.IdA, parentLink.ParentId, parentLink.CsvIdA, countOut));
         }
 
         [Fact]
@@ -115,6 +119,18 @@ namespace EvviVel.Tests
             Assert.Equal(("7", null, null, "2000345"), (link.CsvIdA, link.IdA, link.CsvIdB, link.IdB));
             link = ModelingHelper.BelCreateBetween(Existing, New, "1", 6, ref count);
             Assert.Equal((null, "2000345", "7", null), (link.CsvIdA, link.IdA, link.CsvIdB, link.IdB));
+            var added = ModelingHelper.BelAdd(New, 9, 50, 2, 6, 1, ref count);
+            Assert.Equal(("7", null), (added.CsvIdA, added.IdA));
+            var value = ModelingHelper.CrChildValue(New, "2", "kg", 4, "4", "9", "text", 11, out int csvOut, "weight");
+            var cell = ModelingHelper.CrChildValue(New, (int?)1, 2, "table", "1", "2", "3", "4", "4", "9", "5", "6", "size");
+            var fixedCell = ModelingHelper.CrChildValue(New, 1, 2, "table", "1", "2", "3", "4", "4", "9", "5", "6", "size");
+            var date = ModelingHelper.CrChildDate(New, "2024-01-02", 11, out csvOut, "born");
+            var plainDate = ModelingHelper.CrChildDate(New, "2024-01-02", "born");
+            var description = ModelingHelper.CrChildDescription(New, "Long text", "about");
+            foreach (var record in new[] { value, cell, fixedCell, date, plainDate, description })
+            {
+                Assert.Equal(("7", null), (record.CsvMasterId, record.MasterId));
+            }
             var child = new FieldsGARDELIA { Lib = 1 };
             ModelingHelper.SetAsParent(New, child);
             Assert.Equal((null, "7"), (child.ParentId, child.CsvParentId));
